@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; it adds no behaviour to the object it is attached to.
+/// </summary>
+public class AdManager_1 : MonoBehaviour
+{
+	
+}
