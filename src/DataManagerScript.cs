@@ -18,7 +18,7 @@ public class DataManagerScript : MonoBehaviour {
 	}
 
     public static void resetGame() {
-
+        score = 0;
     }
 
     public static void SetCurrentScore(int scoreToSet) {

@@ -22,6 +22,7 @@ public class SoundManager : MonoBehaviour
 
 	public void SetSound ()
 	{
+		isSoundOn = DataManagerScript.isSoundOn ();
 	}
 
 	public void PlayGamePlaySound ()
