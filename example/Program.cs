@@ -92,6 +92,8 @@ public static class Program
 
 		TreeManager trees = Make ("TreeManager", game.transform, 0, 0).AddComponent<TreeManager> ();
 		Make ("SpeedLine", trees.transform, 0, 0, "SpeedLine");
+		// The first tree stands below the stack with all its points shown; it is not a child of
+		// TreeManager, which pools its children, and it has no collider, so it is never replaced.
 		trees.firstTreeRef = Image ("FirstTree", game.transform, 0, 3).AddComponent<Tree> ();
 		trees.firstTreePointsTransform = Make ("Points", trees.firstTreeRef.transform, 0, 0).transform;
 		Point (trees.firstTreePointsTransform, -0.8f, -1);
