@@ -137,13 +137,14 @@ namespace UnityEngine
 		{
 			bool wasActive = activeInHierarchy;
 			active = value;
-			if (activeInHierarchy != wasActive) {
-				foreach (MonoBehaviour behaviour in Engine.Behaviours (this).ToList ()) {
-					if (value) {
-						Engine.Wake (behaviour);
-					} else {
-						behaviour.StopAllCoroutines ();
-					}
+			if (activeInHierarchy == wasActive) {
+				return;
+			}
+			if (value) {
+				Engine.Wake (this);
+			} else {
+				foreach (MonoBehaviour behaviour in Engine.Behaviours (this)) {
+					behaviour.StopAllCoroutines ();
 				}
 			}
 		}
