@@ -53,6 +53,14 @@ public class GameTests
 		get { return game.lightRef.GetComponent<Light> ().spotAngle; }
 	}
 
+	Transform Resetter {
+		get { return game.transform.Cast<Transform> ().Single (child => child.CompareTag ("Resetter")); }
+	}
+
+	static Transform FirstTreePoint {
+		get { return TreeManager.instance.firstTreePointsTransform.Cast<Transform> ().First (); }
+	}
+
 	static List<Tree> Trees ()
 	{
 		return TreeManager.instance.transform.Cast<Transform> ().Where (child => child.gameObject.activeSelf && child.CompareTag ("Tree")).Select (child => child.GetComponent<Tree> ()).ToList ();
@@ -145,7 +153,7 @@ public class GameTests
 		Vector3 lighting = game.lightRef.transform.position;
 		Assert.InRange (at.x - lighting.x, 0, 0.01f);
 		Assert.InRange (at.y - lighting.y, 0, 0.051f);
-		Transform resetter = game.transform.Cast<Transform> ().Single (child => child.CompareTag ("Resetter"));
+		Transform resetter = Resetter;
 		Assert.InRange (at.y - resetter.position.y, 6, 6.051f);
 	}
 
@@ -153,7 +161,7 @@ public class GameTests
 	public void TreesThatReachTheResetterAreStackedOnTopFromThePool ()
 	{
 		Play (6);
-		Transform resetter = game.transform.Cast<Transform> ().Single (child => child.CompareTag ("Resetter"));
+		Transform resetter = Resetter;
 		List<Tree> trees = Trees ();
 		Assert.Equal (5, trees.Count);
 		Assert.All (trees, tree => Assert.True (tree.transform.position.y > resetter.position.y));
@@ -169,7 +177,7 @@ public class GameTests
 	public void APointBrightensTheLightAndTheTreesUntilTheLightIsFull ()
 	{
 		Play (0.5f);
-		Transform point = TreeManager.instance.firstTreePointsTransform.Cast<Transform> ().First ();
+		Transform point = FirstTreePoint;
 		Hit (point);
 		Play (0.3f);
 		Assert.Equal (0.8f, Alpha, 4);
@@ -350,7 +358,7 @@ public class GameTests
 		Assert.True (DataManagerScript.isSoundOn ());
 		DataManagerScript.setSoundTo (false);
 		SoundManager.instance.SetSound ();
-		Assert.DoesNotContain ("sound", Output (() => Hit (TreeManager.instance.firstTreePointsTransform.Cast<Transform> ().First ())));
+		Assert.DoesNotContain ("sound", Output (() => Hit (FirstTreePoint)));
 		Assert.Equal (0.8f, Alpha, 4);
 	}
 
