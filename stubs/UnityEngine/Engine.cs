@@ -136,7 +136,7 @@ namespace UnityEngine
 
 		static void Trigger (Collider2D target, Collider2D other)
 		{
-			if (target.gameObject.activeInHierarchy && other.gameObject.activeInHierarchy) {
+			if (other.gameObject.activeInHierarchy) {
 				target.gameObject.SendMessage ("OnTriggerEnter2D", other);
 			}
 		}

@@ -149,8 +149,12 @@ namespace UnityEngine
 			}
 		}
 
+		// Sent only while the object is active.
 		public void SendMessage (string methodName, object value = null)
 		{
+			if (!activeInHierarchy) {
+				return;
+			}
 			foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour> ().ToList ()) {
 				Engine.Send (behaviour, methodName, value);
 			}
