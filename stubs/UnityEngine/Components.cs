@@ -56,7 +56,7 @@ namespace UnityEngine
 	// An orthographic camera: orthographicSize is half the height of the view in world units.
 	public class Camera : Component
 	{
-		public float orthographicSize = 5;
+		const float orthographicSize = 5;
 
 		// The active camera tagged MainCamera.
 		public static Camera main {
