@@ -205,16 +205,16 @@ public class MainLight : MonoBehaviour {
     /// Tilt below 0.05 is ignored; past the ±2 edges only tilt back toward the centre is allowed.
     /// </summary>
     private bool GetAccel() {
-        if (Mathf.Abs(Input.acceleration.y) < 0.05f) {
+        if (Mathf.Abs(Input.acceleration.x) < 0.05f) {
             return false;
         }
         if (transform.position.x < -2f) {
-            if (Input.acceleration.y > 0) {
+            if (Input.acceleration.x > 0) {
                 return true;
             }
         }
         if (transform.position.x > 2f) {
-            if (Input.acceleration.y < 0) {
+            if (Input.acceleration.x < 0) {
                 return true;
             }
         }

@@ -127,14 +127,14 @@ public class GameTests
 	{
 		Play (10.5f);
 		Assert.Equal (light.initialSpeedCount.y + 0.01f, light.speedCount.y, 4);
-		Input.acceleration = new Vector3 (0.2f, 0.5f, 0);
+		Input.acceleration = new Vector3 (0.2f, 0, 0);
 		Play (1 / 60f);
 		Assert.Equal (0.06f, light.transform.position.x, 4);
 		light.transform.position = new Vector3 (1.95f, light.transform.position.y, 0);
 		Input.acceleration = new Vector3 (1, 0.5f, 0);
 		Play (1 / 60f);
 		Assert.Equal (1.955f, light.transform.position.x, 4);
-		Input.acceleration = new Vector3 (-1, 0.01f, 0);
+		Input.acceleration = new Vector3 (-0.01f, 0.5f, 0);
 		Play (1 / 60f);
 		Assert.True (light.transform.position.x > 1.955f);
 	}
