@@ -8,7 +8,7 @@ public class Tree : MonoBehaviour
 	GameObject pointToActivate;
 
 	public float halfHeight = 1f;
-	private Color colorToSet = Color.white;
+	public Color colorToSet = Color.white;
 
 
 	// Use this for initialization
@@ -47,6 +47,7 @@ public class Tree : MonoBehaviour
 		// empty.
 		colorToSet.a -= 0.2f;
 		foreach (SpriteRenderer imageRef in treeImages) {
+			imageRef.color = colorToSet;
 			DecreaseLightOfAllPoint (true);
 		}
 	}
@@ -55,6 +56,7 @@ public class Tree : MonoBehaviour
 	{
 		colorToSet.a += 0.1f;
 		foreach (SpriteRenderer imageRef in treeImages) {
+			imageRef.color = colorToSet;
 			IncreaseLightOfAllPoint ();
 		}
 	}
@@ -63,6 +65,7 @@ public class Tree : MonoBehaviour
 	{
 		colorToSet.a = 0.5f;
 		foreach (SpriteRenderer imageRef in treeImages) {
+			imageRef.color = colorToSet;
 			ResetLightOfAllPoint ();
 		}
 	}

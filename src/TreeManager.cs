@@ -168,6 +168,7 @@ public class TreeManager : MonoBehaviour
 		  	AllTreesPool.Add (currentTree.GetComponent<Tree> ());
 
 		  	// A new tree takes the current light level so it matches the existing trees.
+		  	currentTree.GetComponent<Tree> ().colorToSet = AllTreesPool [0].colorToSet;
 		  	currentTree.GetComponent<Tree> ().SetCurrentAlpha ();
 			return currentTree;
 		}

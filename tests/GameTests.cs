@@ -71,10 +71,14 @@ public class GameTests
 		return Trees ().Select (tree => tree.transform.position.y).OrderBy (y => y).ToArray ();
 	}
 
-	// The light level of the points of the two trees made first; trees made later keep their own.
 	static IEnumerable<float> PointAlphas ()
 	{
-		return Trees ().Take (2).Select (tree => tree.pointsList [0].Cast<Transform> ().Single ().GetComponent<SpriteRenderer> ().color.a);
+		return Trees ().Select (tree => tree.pointsList [0].Cast<Transform> ().Single ().GetComponent<SpriteRenderer> ().color.a);
+	}
+
+	static IEnumerable<float> ImageAlphas ()
+	{
+		return Trees ().Select (tree => tree.treeImages [0].color.a);
 	}
 
 	// Puts what is to be hit on the light, and plays the frame that hits it.
@@ -185,6 +189,7 @@ public class GameTests
 		Assert.Equal (0.8f * 179, Spot, 2);
 		Assert.False (point.gameObject.activeSelf);
 		Assert.All (PointAlphas (), alpha => Assert.Equal (0.6f, alpha, 4));
+		Assert.All (ImageAlphas (), alpha => Assert.Equal (0.6f, alpha, 4));
 		foreach (Tree tree in Trees ().Take (2)) {
 			Hit (tree.pointsList.Single (treePoint => treePoint.gameObject.activeSelf));
 			Play (0.3f);
@@ -210,6 +215,7 @@ public class GameTests
 		Assert.Equal (0.5f, Alpha, 4);
 		Assert.Equal (0.5f * 179, Spot, 2);
 		Assert.All (PointAlphas (), alpha => Assert.Equal (0.5f, alpha, 4));
+		Assert.All (ImageAlphas (), alpha => Assert.Equal (0.3f, alpha, 4));
 		HitTree ();
 		Assert.False (game.gameObject.activeSelf);
 		Assert.True (results.gameOverInfoRef.activeInHierarchy);
@@ -314,6 +320,7 @@ public class GameTests
 		Assert.True (game.gameObject.activeSelf);
 		Assert.False (results.gameObject.activeSelf);
 		Assert.Equal (new float [] { 6, 8, 10, 12, 14 }, TreeHeights ());
+		Assert.All (ImageAlphas (), alpha => Assert.Equal (0.5f, alpha, 4));
 		Assert.Equal (Vector3.zero, light.transform.position);
 		Assert.Equal (0.7f, Alpha, 4);
 		Play (0.4f);
