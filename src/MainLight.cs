@@ -140,11 +140,12 @@ public class MainLight : MonoBehaviour {
             GameManager.instance.ShowGameCompleteScreen();
             return;
         }
-        if (isBonusEffect1) {
+        // Bonus 2 shows the particles while it lasts.
+        if (isBonusEffect1 || (particleObject && particleObject.gameObject.activeSelf)) {
             return;
         }
-        // Trees become harmful again once a refill ends, except while bonus 1 still holds them
-        // off.
+        // Trees become harmful again once a refill ends, except while bonus 1 or 2 still holds
+        // them off.
         allowTreeCollision = false;
     }
 

@@ -270,7 +270,12 @@ public class GameTests
 		bonus2.gameObject.SetActive (true);
 		Hit (bonus2);
 		Assert.True (light.particleObject.gameObject.activeSelf);
-		Play (4.8f);
+		Hit (Trees ().SelectMany (tree => tree.pointsList).First (point => point.gameObject.activeSelf));
+		Play (0.3f);
+		float filled = Alpha;
+		HitTree ();
+		Assert.True (Alpha >= filled);
+		Play (4.4f);
 		Assert.True (light.particleObject.gameObject.activeSelf);
 		Play (0.3f);
 		Assert.False (light.particleObject.gameObject.activeSelf);
