@@ -33,6 +33,7 @@ public class BonusObject : MonoBehaviour {
         // The loop only yields once the object is within 0.1 of its target, so the lerp runs
         // inside one frame until then.
         while (true) {
+            targetPosition.x = transform.localPosition.x;
             targetPosition.z = transform.localPosition.z;
             transform.localPosition = Vector3.Lerp(transform.localPosition, targetPosition, 0.1f);
             if (Mathf.Abs(transform.localPosition.y - targetPosition.y) < 0.1f) {

@@ -235,6 +235,9 @@ public class GameTests
 		Transform shown = Assert.Single (game.bonusObjects, bonus => bonus.gameObject.activeSelf);
 		Assert.InRange (shown.position.y, TreeManager.instance.GetLastTreePosition ().y - 0.3f, TreeManager.instance.GetLastTreePosition ().y);
 		Assert.InRange (shown.position.x, -1, 1);
+		shown.position = new Vector3 (0.5f, shown.position.y, -1);
+		Play (0.1f);
+		Assert.Equal (0.5f, shown.position.x, 4);
 		// Out of the light's reach for the next ten seconds.
 		shown.position = new Vector3 (0, 1000, -1);
 		Play (10.5f);
