@@ -17,7 +17,7 @@ public class SoundManager : MonoBehaviour
 		// Survives scene loads. instance points at whichever copy ran Awake last.
 		DontDestroyOnLoad (gameObject);
 		instance = this;
-		isSoundOn = true;;
+		isSoundOn = true;
 	}
 
 	public void SetSound ()
