@@ -24,7 +24,7 @@ public class TreeManager : MonoBehaviour
 	void Start ()
 	{
 		//set the sleeping time to infinty(so app doesn't sleep)
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		//create the static reference for current manager.
 		instance = this;

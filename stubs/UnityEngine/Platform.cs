@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's Application, Screen, Debug, PlayerPrefs and WaitForSeconds, and
-// the namespace UnityEngine.UI, which the game imports and does not use.
+// Stand-in for the Unity engine's Application, Screen, SleepTimeout, Debug, PlayerPrefs and
+// WaitForSeconds, and the namespace UnityEngine.UI, which the game imports and does not use.
 using System;
 using System.Collections.Generic;
 
@@ -23,6 +23,11 @@ namespace UnityEngine
 		public static int sleepTimeout;
 		public static int width = 720;
 		public static int height = 1280;
+	}
+
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
 	}
 
 	public static class Debug
