@@ -49,7 +49,6 @@ public class GameResultManager : MonoBehaviour
 
 	void CheckToRestart ()
 	{
-		bool isTouchDown = Utility.GetTouchState ();
 		// The mouse is checked only when there are no touches, so one tap can't restart twice.
 		if (Input.touchCount > 0) {
 			if (Input.GetTouch (0).phase == TouchPhase.Began) {
