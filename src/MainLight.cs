@@ -196,7 +196,7 @@ public class MainLight : MonoBehaviour {
     private void MovePlayerOnAcc() {
         // translateTarget keeps its last value when tilt is ignored, so the light keeps easing
         // toward it.
-        if (GetAccel()) {
+        if (IsTiltAllowed()) {
             // Tilt is scaled by 3 and the target x is clamped to [-2, 2].
             translateTarget = new Vector3(Mathf.Clamp(transform.position.x + Input.acceleration.x * 3, -2f, 2f), transform.position.y, transform.position.z);
         }
@@ -205,7 +205,7 @@ public class MainLight : MonoBehaviour {
     /// <summary>
     /// Tilt below 0.05 is ignored; past the ±2 edges only tilt back toward the centre is allowed.
     /// </summary>
-    private bool GetAccel() {
+    private bool IsTiltAllowed() {
         if (Mathf.Abs(Input.acceleration.x) < 0.05f) {
             return false;
         }
