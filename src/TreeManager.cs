@@ -50,7 +50,7 @@ public class TreeManager : MonoBehaviour
 		treeToReplace.SetActive (false);
 		// The old tree goes back into the pool only after its replacement is chosen, so it can't
 		// be picked to replace itself.
-		ActiveTreeFromPool ();
+		ActivateTreeFromPool ();
 		TreesPool.Add (treeToReplace);
 	}
 
@@ -131,11 +131,11 @@ public class TreeManager : MonoBehaviour
 	private void GetObjectsFromPool (int numOfTreeToActivate)
 	{
 		for (int i = 0; i < numOfTreeToActivate; i++) {
-			ActiveTreeFromPool ();
+			ActivateTreeFromPool ();
 		}
 	}
 
-	private void ActiveTreeFromPool ()
+	private void ActivateTreeFromPool ()
 	{
 
 		currentTree = GetTreeFromPool ();
