@@ -273,7 +273,7 @@ public class GameTests
 		bonus2.gameObject.SetActive (true);
 		Hit (bonus2);
 		Assert.True (light.particleObject.gameObject.activeSelf);
-		Hit (Trees ().SelectMany (tree => tree.pointsList).First (point => point.gameObject.activeSelf));
+		Hit (FirstTreePoint);
 		Play (0.3f);
 		float filled = Alpha;
 		HitTree ();
